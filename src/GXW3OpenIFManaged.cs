@@ -167,6 +167,103 @@ namespace GalleRex.FA.PLC {
                 while (propertyIndex < 11);
             }
         }
+
+        /// <summary>
+        /// Mirror of CopyManagedConnectionToNative: reads each field back from the same offset. IPAddr
+        /// becomes a new int[4], propertyStrArray a new string[11], and the host and property strings
+        /// are read up to their terminators.
+        /// </summary>
+        protected unsafe void CopyNativeConnectionToManaged(_ST_CONNECTION_INFO* connectionInfoNative, ref ConnectionInfo connectionInfo) {
+            connectionInfo.connectionID.mainID = (ulong)*((long*)connectionInfoNative);
+            connectionInfo.connectionID.subID0 = (uint)*((int*)((long)connectionInfoNative + 8));
+            connectionInfo.connectionID.subID1 = (uint)*((int*)((long)connectionInfoNative + 12));
+            connectionInfo.connectionID.subID2 = (uint)*((int*)((long)connectionInfoNative + 16));
+            connectionInfo.connectionID.subID3 = (uint)*((int*)((long)connectionInfoNative + 20));
+            connectionInfo.connectionID.subID4 = (uint)*((int*)((long)connectionInfoNative + 24));
+            connectionInfo.connectionID.subID5 = (uint)*((int*)((long)connectionInfoNative + 28));
+            connectionInfo.connectionID.subID6 = (uint)*((int*)((long)connectionInfoNative + 32));
+            connectionInfo.connectionID.subID7 = (uint)*((int*)((long)connectionInfoNative + 36));
+            connectionInfo.connectionID.subID8 = (uint)*((int*)((long)connectionInfoNative + 40));
+            connectionInfo.connectionID.subID9 = (uint)*((int*)((long)connectionInfoNative + 44));
+            connectionInfo.connectionCommonData.cpuSeries = *((ushort*)((long)connectionInfoNative + 48));
+            connectionInfo.connectionCommonData.aboutCpuType = *((ushort*)((long)connectionInfoNative + 50));
+            connectionInfo.connectionCommonData.compIF = *((ushort*)((long)connectionInfoNative + 52));
+            connectionInfo.connectionCommonData.portType = *((int*)((long)connectionInfoNative + 54));
+            connectionInfo.connectionCommonData.macMode = *((int*)((long)connectionInfoNative + 58));
+            connectionInfo.connectionCommonData.compCom = *((int*)((long)connectionInfoNative + 62));
+            connectionInfo.connectionCommonData.compBoard = *((int*)((long)connectionInfoNative + 66));
+            connectionInfo.connectionCommonData.compBaudRate = *((int*)((long)connectionInfoNative + 70));
+            connectionInfo.connectionCommonData.compSSCChNo = *((int*)((long)connectionInfoNative + 74));
+            connectionInfo.connectionCommonData.compNetwork = *((int*)((long)connectionInfoNative + 78));
+            connectionInfo.connectionCommonData.compStation = *((int*)((long)connectionInfoNative + 82));
+            connectionInfo.connectionCommonData.etherPrtcl = *((int*)((long)connectionInfoNative + 86));
+            connectionInfo.connectionCommonData.boardType = *((int*)((long)connectionInfoNative + 90));
+            connectionInfo.connectionCommonData.PCIF = *((ushort*)((long)connectionInfoNative + 94));
+            connectionInfo.connectionCommonData.cpuMode = *((int*)((long)connectionInfoNative + 96));
+            connectionInfo.connectionCommonData.PCNetwork = *((int*)((long)connectionInfoNative + 100));
+            connectionInfo.connectionCommonData.PCStation = *((int*)((long)connectionInfoNative + 104));
+            connectionInfo.connectionCommonData.PCUnit = *((ushort*)((long)connectionInfoNative + 108));
+            connectionInfo.connectionCommonData.PCParity = *((int*)((long)connectionInfoNative + 110));
+            connectionInfo.connectionCommonData.PCSumCheck = *((int*)((long)connectionInfoNative + 114));
+            connectionInfo.connectionCommonData.PCIPAddrType = *((int*)((long)connectionInfoNative + 118));
+            connectionInfo.connectionCommonData.IPAddr = new int[4];
+            int ipIndex = 0;
+            do {
+                connectionInfo.connectionCommonData.IPAddr[ipIndex] = *((int*)((long)connectionInfoNative + 122 + ipIndex * 4));
+                ipIndex = ipIndex + 1;
+            }
+            while (ipIndex < 4);
+            connectionInfo.connectionCommonData.host = System.Runtime.InteropServices.Marshal.PtrToStringAuto(new System.IntPtr(((void*)((long)connectionInfoNative + 138))));
+            connectionInfo.connectionCommonData.portNo = *((int*)((long)connectionInfoNative + 338));
+            connectionInfo.connectionCommonData.etherPortType = *((int*)((long)connectionInfoNative + 342));
+            connectionInfo.connectionCommonData.etherNetNo = *((int*)((long)connectionInfoNative + 346));
+            connectionInfo.connectionCommonData.etherStaNo = *((int*)((long)connectionInfoNative + 350));
+            connectionInfo.connectionCommonData.paramCnv = *((int*)((long)connectionInfoNative + 354));
+            connectionInfo.connectionCommonData.A6TELCnv = *((int*)((long)connectionInfoNative + 358));
+            connectionInfo.connectionCommonData.netKind = *((ushort*)((long)connectionInfoNative + 362));
+            connectionInfo.connectionCommonData.netKind2 = *((ushort*)((long)connectionInfoNative + 364));
+            connectionInfo.connectionCommonData.netStartIO = *((int*)((long)connectionInfoNative + 366));
+            connectionInfo.connectionCommonData.netStartIO2 = *((int*)((long)connectionInfoNative + 370));
+            connectionInfo.connectionCommonData.netNetwork = *((int*)((long)connectionInfoNative + 374));
+            connectionInfo.connectionCommonData.netStation = *((int*)((long)connectionInfoNative + 378));
+            connectionInfo.connectionCommonData.net2Network = *((int*)((long)connectionInfoNative + 382));
+            connectionInfo.connectionCommonData.net2Station = *((int*)((long)connectionInfoNative + 386));
+            connectionInfo.connectionCommonData.multiCpuStatus = *((int*)((long)connectionInfoNative + 390));
+            connectionInfo.connectionCommonData.multiCpuNum = *((int*)((long)connectionInfoNative + 394));
+            connectionInfo.connectionCommonData.timeSelfSta = *((int*)((long)connectionInfoNative + 398));
+            connectionInfo.connectionCommonData.dlgOpenMode = *((int*)((long)connectionInfoNative + 402));
+            connectionInfo.connectionCommonData.retryTimes = *((int*)((long)connectionInfoNative + 406));
+            connectionInfo.connectionCommonData.gotMode = *((int*)((long)connectionInfoNative + 410));
+            connectionInfo.connectionCommonData.serialSetupParity = *((int*)((long)connectionInfoNative + 414));
+            connectionInfo.connectionCommonData.serialSetupDataBits = *((int*)((long)connectionInfoNative + 418));
+            connectionInfo.connectionCommonData.serialSetupStopBits = *((int*)((long)connectionInfoNative + 422));
+            connectionInfo.connectionCommonData.etherTimeout = *((int*)((long)connectionInfoNative + 426));
+            connectionInfo.connectionCommonData.redundantCpuStatus = *((int*)((long)connectionInfoNative + 430));
+            connectionInfo.connectionCommonData.redundantCpuMode = *((int*)((long)connectionInfoNative + 434));
+            connectionInfo.connectionCommonData.GOTF900TransparentMode = *((int*)((long)connectionInfoNative + 438));
+            connectionInfo.connectionCommonData.GOT1000TransparentMode = *((int*)((long)connectionInfoNative + 442));
+            connectionInfo.connectionCommonData.GOT1000TransparentMode_FX = *((int*)((long)connectionInfoNative + 446));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.year = *((ushort*)((long)connectionInfoNative + 450));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.month = *((ushort*)((long)connectionInfoNative + 452));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.dayOfWeek = *((ushort*)((long)connectionInfoNative + 454));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.day = *((ushort*)((long)connectionInfoNative + 456));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.hour = *((ushort*)((long)connectionInfoNative + 458));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.minute = *((ushort*)((long)connectionInfoNative + 460));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.second = *((ushort*)((long)connectionInfoNative + 462));
+            connectionInfo.connectionProperty.propertyBin.lastUpdate.milliseconds = *((ushort*)((long)connectionInfoNative + 464));
+            connectionInfo.connectionProperty.propertyBin.activeRoute = *((int*)((long)connectionInfoNative + 466));
+            connectionInfo.connectionProperty.propertyBin.systemImageID = *((int*)((long)connectionInfoNative + 470));
+            connectionInfo.connectionProperty.propertyBin.relayStationCpuSeries = *((int*)((long)connectionInfoNative + 474));
+            connectionInfo.connectionProperty.propertyBin.targetStationCpuSeries = *((int*)((long)connectionInfoNative + 478));
+
+            connectionInfo.connectionProperty.propertyStrArray = new string[11];
+            int propertyIndex = 0;
+            do {
+                connectionInfo.connectionProperty.propertyStrArray[propertyIndex] = System.Runtime.InteropServices.Marshal.PtrToStringAuto(new System.IntPtr(((void*)((long)connectionInfoNative + 482 + propertyIndex * 512))));
+                propertyIndex = propertyIndex + 1;
+            }
+            while (propertyIndex < 11);
+        }
         
         /// <summary>
         /// Entries are 522 bytes apart. Each entry's int type sits at its start, the name string at
