@@ -13,13 +13,10 @@ namespace GalleRex.FA.PLC {
 		}
 
 		/// <summary>
-		/// As the C runtime's: on a null source or a count larger than the target, the target is
-		/// cleared and an error (22, EINVAL) returned.
+		/// As the C runtime's: a null source or a count larger than the target clears the target and
+		/// returns EINVAL.
 		/// </summary>
 		internal static int memcpy_s(void* dest, ulong destSize, void* src, ulong count) {
-			if (dest == null) {
-				return 22;
-			}
 			if (src == null || count > destSize) {
 				System.Runtime.InteropServices.NativeMemory.Clear(dest, (nuint)destSize);
 				return 22;

@@ -36,6 +36,15 @@ namespace GalleRex.FA.PLC.Tests {
 			return callID;
 		}
 
+		protected static string Output(Action call) {
+			TextWriter standard = Console.Out;
+			var writer = new StringWriter();
+			Console.SetOut(writer);
+			call();
+			Console.SetOut(standard);
+			return writer.ToString();
+		}
+
 		protected void Refused(int result, ErrorCodes cause) {
 			Assert.Equal((int)ErrorCodes.Failed, result);
 			Assert.Equal(cause, (ErrorCodes)Code);
