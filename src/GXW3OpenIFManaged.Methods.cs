@@ -1,8 +1,7 @@
 namespace GalleRex.FA.PLC {
     
     /// <summary>
-    /// The members of IGXW3OpenIFManaged: each hands its arguments to the native member of the same
-    /// name, copying callIDs, connections and native lists with the helpers beside the constructor.
+    /// The members of IGXW3OpenIFManaged, each handed to the native member of the same name.
     /// </summary>
     internal partial class GXW3OpenIFManaged {
         

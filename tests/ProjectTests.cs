@@ -30,6 +30,7 @@ namespace GalleRex.FA.PLC.Tests {
 			Assert.Equal(((uint)PlcType.R04, false), (type, readOnly));
 			Tool.OpenProject(PathOf("Demo.prj"), 0, 0, ref second, ref readOnly, ref Code);
 			Assert.True(readOnly);
+			Assert.Equal(0, Tool.AttachProject(PathOf("Demo.prj"), ref second, ref readOnly, ref Code));
 		}
 
 		[Fact]
