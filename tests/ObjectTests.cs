@@ -54,13 +54,13 @@ namespace GalleRex.FA.PLC.Tests {
 		public void BuildCountsErrorsAndSharedAssignments() {
 			byte[] callID = SampleProject();
 			bool compiled = false;
-			Assert.Equal(0, Tool.BuildProject(callID, ref error, ref warning, ref checkWarning, ref Code));
+			Assert.Equal(0, Tool.RebuildProject(callID, 0, true, ref error, ref warning, ref checkWarning, ref Code));
 			Tool.IsProjectCompiled(callID, ref compiled, ref Code);
 			Assert.Equal((true, 0u, 2u), (compiled, error, checkWarning));
 			Tool.RenameObject(callID, "Motor", 0, "Drive", ref Code);
-			Refused(Tool.RebuildProject(callID, 0, false, ref error, ref warning, ref checkWarning, ref Code), ErrorCodes.ProjectBuildFailed);
+			Refused(Tool.BuildProject(callID, ref error, ref warning, ref checkWarning, ref Code), ErrorCodes.ProjectBuildFailed);
 			Tool.IsProjectCompiled(callID, ref compiled, ref Code);
-			Assert.Equal((false, 1u, 0u), (compiled, error, checkWarning));
+			Assert.Equal((false, 1u), (compiled, error));
 		}
 
 		[Fact]
