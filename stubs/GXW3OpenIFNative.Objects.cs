@@ -228,7 +228,7 @@ namespace GalleRex.FA.PLC {
 			foreach (ProjectObject listed in objectList.Take((int)objectCount)) {
 				XElement element = Object(library, listed.name, 0);
 				if (element == null) errors.Add((listed, UpdateLibraryPouError.ObjectNotFound));
-				else if (Object(library, listed.name, Pou) == null) errors.Add((listed, UpdateLibraryPouError.InvalidObjectType));
+				else if (((int)element.Attribute("Type") & Pou) == 0) errors.Add((listed, UpdateLibraryPouError.InvalidObjectType));
 				else copies.Add(element);
 			}
 			if (updateDependentObjects) {
