@@ -39,6 +39,8 @@ namespace GalleRex.FA.PLC {
         /// native layout exactly; changing a field type or order here shifts everything after it.
         /// </summary>
         protected unsafe void CopyManagedConnectionToNative(ConnectionInfo connectionInfo, _ST_CONNECTION_INFO* connectionInfoNative) {
+            // StringToHGlobalAuto's encoding: a string is read up to its terminator, not past it.
+            System.Text.Encoding autoEncoding = System.OperatingSystem.IsWindows() ? System.Text.Encoding.Unicode : System.Text.Encoding.UTF8;
             *((long*)connectionInfoNative) = (long)connectionInfo.connectionID.mainID;
             *((int*)((long)connectionInfoNative + 8)) = (int)connectionInfo.connectionID.subID0;
             *((int*)((long)connectionInfoNative + 12)) = (int)connectionInfo.connectionID.subID1;
@@ -89,12 +91,10 @@ namespace GalleRex.FA.PLC {
                 }
                 // StringToHGlobalAuto yields UTF-16 on Windows, so 100 bytes is 50 chars. The
                 // block lies at offsets 138 to 337, which leaves room for 100 chars, but only the
-                // first 100 bytes are written.
+                // first 100 bytes at most are written.
                 System.IntPtr hostPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAuto(connectionInfo.connectionCommonData.host);
                 char* hostChars = ((char*)(hostPtr.ToPointer()));
-                // The source read is a fixed 100 bytes regardless of string length, so a short
-                // host string reads past its terminator into whatever follows in the allocation.
-                Module1.memcpy_s(((void*)((long)connectionInfoNative + 138)), 100, ((void*)hostChars), 100);
+                Module1.memcpy_s(((void*)((long)connectionInfoNative + 138)), 100, ((void*)hostChars), (ulong)System.Math.Min(100, autoEncoding.GetByteCount(connectionInfo.connectionCommonData.host + "\0")));
                 {
                     // The unmanaged copy is freed right after the memcpy_s; the native struct
                     // keeps its own bytes, not the pointer.
@@ -154,8 +154,8 @@ namespace GalleRex.FA.PLC {
                 do {
                     System.IntPtr propertyPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAuto(connectionInfo.connectionProperty.propertyStrArray[propertyIndex]);
                     char* propertyChars = ((char*)(propertyPtr.ToPointer()));
-                    // Only 256 of each slot's 512 bytes are written, which is 128 UTF-16 chars.
-                    Module1.memcpy_s(((void*)propertyTarget), 256, ((void*)propertyChars), 256);
+                    // At most 256 of each slot's 512 bytes are written, which is 128 UTF-16 chars.
+                    Module1.memcpy_s(((void*)propertyTarget), 256, ((void*)propertyChars), (ulong)System.Math.Min(256, autoEncoding.GetByteCount(connectionInfo.connectionProperty.propertyStrArray[propertyIndex] + "\0")));
                     {
                         System.IntPtr propertyAllocation = new System.IntPtr(((void*)propertyChars));
                         System.IntPtr propertyToFree = propertyAllocation;
