@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using GalleRex.FA.PLC;
 
-// Creates a project at the path given as the first argument, lists the catalogue, then reopens it.
 IGXW3OpenIFManaged tool = GXW3OpenIFManagedFactory.Instance.Create();
-int returnCode = 0, version = 0;
+int returnCode = 0;
 bool Check(int result) {
 	if (result != 0) Console.WriteLine($"failed: {(ErrorCodes)returnCode}");
 	return result == 0;
 }
 
-tool.GetOpenIFVersion(ref version);
-Console.WriteLine($"open interface version {version}");
 byte[] callID = new byte[32];
 if (Check(tool.CreateNewProject(args[0], "Example", (int)SaveType.SingleProject, (uint)PlcSeries.RCPU, (uint)PlcType.R04, (uint)Language.Ladder, 30, (int)OpenInterfaceMode.Silent, ref callID, ref returnCode))) {
 	uint size = 0, plcType = 0, plcSeries = 0;
