@@ -93,6 +93,8 @@ namespace GalleRex.FA.PLC.Tests {
 			Assert.Equal(0, Tool.GetDefaultConnection(callID, ref back, ref name, ref Code));
 			Assert.Equal(("plc-line-3", "plc-line-3", "property 10"), (name, back.connectionCommonData.host, back.connectionProperty.propertyStrArray[10]));
 			Assert.Equal(connection.connectionCommonData.IPAddr, back.connectionCommonData.IPAddr);
+			Tool.SaveProject(callID, ref Code);
+			Assert.Equal(123, System.Convert.FromBase64String(System.Xml.Linq.XElement.Load(PathOf("Demo.prj")).Value).Count(value => value != 0));
 		}
 
 		[Fact]
