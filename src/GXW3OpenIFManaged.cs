@@ -14,7 +14,7 @@ namespace GalleRex.FA.PLC {
         protected unsafe void CopyManagedIdToNative(byte[] callID, byte* callIDNative) {
             int index = 0;
             do {
-                *((byte*)(index + ((long)callIDNative))) = callID[index];
+                callIDNative[index] = callID[index];
                 index = index + 1;
             }
             while (index < 32);
@@ -27,7 +27,7 @@ namespace GalleRex.FA.PLC {
         protected unsafe void CopyNativeIdToManaged(byte* callIDNative, byte[] callID) {
             int index = 0;
             do {
-                callID[index] = *((byte*)(index + ((long)callIDNative)));
+                callID[index] = callIDNative[index];
                 index = index + 1;
             }
             while (index < 32);
@@ -77,31 +77,23 @@ namespace GalleRex.FA.PLC {
                 // IPAddr fills offsets 122 to 137 as four ints, so it must be non-null with at
                 // least four elements or this throws.
                 int ipIndex = 0;
-                {
-                    _ST_CONNECTION_INFO* ipAddrTarget;
-                    // A null IPAddr fails on the first element read.
-                    int[] ipAddr = connectionInfo.connectionCommonData.IPAddr;
-                    ipAddrTarget = (_ST_CONNECTION_INFO*)((long)connectionInfoNative + 122);
-                    do {
-                        *((int*)ipAddrTarget) = ipAddr[ipIndex];
-                        ipIndex = ipIndex + 1;
-                        ipAddrTarget = (_ST_CONNECTION_INFO*)((long)ipAddrTarget + 4);
-                    }
-                    while (ipIndex < 4);
+                // A null IPAddr fails on the first element read.
+                int[] ipAddr = connectionInfo.connectionCommonData.IPAddr;
+                int* ipAddrTarget = (int*)((long)connectionInfoNative + 122);
+                do {
+                    *ipAddrTarget = ipAddr[ipIndex];
+                    ipIndex = ipIndex + 1;
+                    ipAddrTarget = (int*)((long)ipAddrTarget + 4);
                 }
+                while (ipIndex < 4);
                 // StringToHGlobalAuto yields UTF-16 on Windows, so 100 bytes is 50 chars. The
                 // block lies at offsets 138 to 337, which leaves room for 100 chars, but only the
                 // first 100 bytes at most are written.
                 System.IntPtr hostPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAuto(connectionInfo.connectionCommonData.host);
-                char* hostChars = ((char*)(hostPtr.ToPointer()));
-                Module1.memcpy_s(((void*)((long)connectionInfoNative + 138)), 100, ((void*)hostChars), (ulong)System.Math.Min(100, autoEncoding.GetByteCount(connectionInfo.connectionCommonData.host + "\0")));
-                {
-                    // The unmanaged copy is freed right after the memcpy_s; the native struct
-                    // keeps its own bytes, not the pointer.
-                    System.IntPtr hostAllocation = new System.IntPtr(((void*)hostChars));
-                    System.IntPtr hostToFree = hostAllocation;
-                    System.Runtime.InteropServices.Marshal.FreeHGlobal(hostToFree);
-                }
+                Module1.memcpy_s(((void*)((long)connectionInfoNative + 138)), 100, hostPtr.ToPointer(), (ulong)System.Math.Min(100, autoEncoding.GetByteCount(connectionInfo.connectionCommonData.host + "\0")));
+                // The unmanaged copy is freed right after the memcpy_s; the native struct
+                // keeps its own bytes, not the pointer.
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(hostPtr);
             }
             *((int*)((long)connectionInfoNative + 338)) = connectionInfo.connectionCommonData.portNo;
             *((int*)((long)connectionInfoNative + 342)) = connectionInfo.connectionCommonData.etherPortType;
@@ -150,19 +142,14 @@ namespace GalleRex.FA.PLC {
                 // When non-null, the array must hold at least 11 strings: slots 0 to 10 at stride
                 // 512 bytes starting at 482. For example, slot 10 starts at 482 + 10*512 = 5602.
                 int propertyIndex = 0;
-                _ST_CONNECTION_INFO* propertyTarget = ((_ST_CONNECTION_INFO*)((long)connectionInfoNative + 482));
+                byte* propertyTarget = ((byte*)((long)connectionInfoNative + 482));
                 do {
                     System.IntPtr propertyPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAuto(connectionInfo.connectionProperty.propertyStrArray[propertyIndex]);
-                    char* propertyChars = ((char*)(propertyPtr.ToPointer()));
                     // At most 256 of each slot's 512 bytes are written, which is 128 UTF-16 chars.
-                    Module1.memcpy_s(((void*)propertyTarget), 256, ((void*)propertyChars), (ulong)System.Math.Min(256, autoEncoding.GetByteCount(connectionInfo.connectionProperty.propertyStrArray[propertyIndex] + "\0")));
-                    {
-                        System.IntPtr propertyAllocation = new System.IntPtr(((void*)propertyChars));
-                        System.IntPtr propertyToFree = propertyAllocation;
-                        System.Runtime.InteropServices.Marshal.FreeHGlobal(propertyToFree);
-                    }
+                    Module1.memcpy_s(propertyTarget, 256, propertyPtr.ToPointer(), (ulong)System.Math.Min(256, autoEncoding.GetByteCount(connectionInfo.connectionProperty.propertyStrArray[propertyIndex] + "\0")));
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal(propertyPtr);
                     propertyIndex = propertyIndex + 1;
-                    propertyTarget = ((_ST_CONNECTION_INFO*)((long)propertyTarget + 512));
+                    propertyTarget = propertyTarget + 512;
                 }
                 while (propertyIndex < 11);
             }
