@@ -267,27 +267,20 @@ namespace GalleRex.FA.PLC {
                 _ST_UPDATELIBPOU_ERROR* entry = ((_ST_UPDATELIBPOU_ERROR*)((long)updateLibPouErrorNative + 4));
                 int remaining = errorCountNative;
                 do {
-                    System.IntPtr namePtr;
                     UpdateLibPouError error = default(UpdateLibPouError);
-                    {
-                        // Offset 514 from the name start is 518 from the entry start.
-                        error.errorCode = *((int*)((long)entry + 514));
-                        {
-                            error.projectObject.type = *((int*)((long)entry + -4));
-                            System.IntPtr entryPtr = ((System.IntPtr)(((void*)entry)));
-                            namePtr = entryPtr;
-                        }
-                        // PtrToStringAuto reads until a null terminator, so the native name must
-                        // be terminated inside its field.
-                        error.projectObject.name = System.Runtime.InteropServices.Marshal.PtrToStringAuto(namePtr);
-                    }
+                    // Offset 514 from the name start is 518 from the entry start.
+                    error.errorCode = *((int*)((long)entry + 514));
+                    error.projectObject.type = *((int*)((long)entry - 4));
+                    // PtrToStringAuto reads until a null terminator, so the native name must
+                    // be terminated inside its field.
+                    error.projectObject.name = System.Runtime.InteropServices.Marshal.PtrToStringAuto((System.IntPtr)entry);
                     // Appends to the list without clearing it, so results accumulate on repeated
                     // calls with the same list.
                     updateLibPouError.Add(error);
                     entry = ((_ST_UPDATELIBPOU_ERROR*)((long)entry + 522));
                     remaining = remaining - 1;
                 }
-                while (((uint)remaining > 0));
+                while ((remaining > 0));
             }
         }
         
@@ -300,17 +293,10 @@ namespace GalleRex.FA.PLC {
                 ST_PRODUCT_INFO* entry = productInfoNative;
                 uint remaining = productInfoSizeNative;
                 do {
-                    System.IntPtr namePtr;
                     ProductInfo info = default(ProductInfo);
-                    {
-                        // The id is the first 4 bytes of the entry.
-                        info.id = *((uint*)entry);
-                        {
-                            System.IntPtr entryNamePtr = ((System.IntPtr)(((void*)((long)entry + 4))));
-                            namePtr = entryNamePtr;
-                        }
-                        info.name = System.Runtime.InteropServices.Marshal.PtrToStringAuto(namePtr);
-                    }
+                    // The id is the first 4 bytes of the entry.
+                    info.id = *((uint*)entry);
+                    info.name = System.Runtime.InteropServices.Marshal.PtrToStringAuto(new System.IntPtr((long)entry + 4));
                     productInfo.Add(info);
                     entry = ((ST_PRODUCT_INFO*)((long)entry + 48));
                     remaining = remaining - 1;
