@@ -315,17 +315,17 @@ namespace GalleRex.FA.PLC {
             GXW3OpenIFNative* nativeWrapper;
             bool constructed = false;
             try {
-                if ((nativeMemory != ((System.IntPtr.Zero).ToPointer()))) {
+                if ((nativeMemory != null)) {
                     nativeWrapper = Module1.aiu(nativeMemory);
                 }
                 else {
-                    nativeWrapper = ((GXW3OpenIFNative*)((System.IntPtr.Zero).ToPointer()));
+                    nativeWrapper = null;
                 }
                 constructed = true;
             }
             finally {
                 if ((!constructed)) {
-                    Module1.delete(((void*)nativeMemory));
+                    Module1.delete(nativeMemory);
                 }
             }
             // Assigned only after construction succeeds, so a failed constructor never leaves a
@@ -340,19 +340,19 @@ namespace GalleRex.FA.PLC {
         protected virtual unsafe void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
             if (disposing) {
                 GXW3OpenIFNative* nativeWrapper = m_pNativeWrapper;
-                if ((nativeWrapper != ((System.IntPtr.Zero).ToPointer()))) {
+                if ((nativeWrapper != null)) {
                     // The native teardown call runs before the memory is freed, since it still
                     // needs the object.
                     Module1.aiw(nativeWrapper);
-                    Module1.delete(((void*)nativeWrapper));
-                    m_pNativeWrapper = ((GXW3OpenIFNative*)((System.IntPtr.Zero).ToPointer()));
+                    Module1.delete(nativeWrapper);
+                    m_pNativeWrapper = null;
                 }
             }
         }
 
         public void Dispose() {
             Dispose(true);
-            System.GC.SuppressFinalize(((object)(this)));
+            System.GC.SuppressFinalize(this);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace GalleRex.FA.PLC {
         /// then has a wrapper whose native pointer is null, and the next Create builds a fresh one.
         /// </summary>
         public void Destroy() {
-            System.IDisposable disposable = ((object)myOpenIF) as System.IDisposable;
+            System.IDisposable disposable = myOpenIF as System.IDisposable;
             if ((disposable != null)) {
                 disposable.Dispose();
             }
