@@ -5,8 +5,8 @@ using GalleRex.FA.PLC;
 IGXW3OpenIFManaged tool = GXW3OpenIFManagedFactory.Instance.Create();
 int returnCode = 0;
 bool Check(int result) {
-	if (result != 0) Console.WriteLine($"failed: {(ErrorCodes)returnCode}");
-	return result == 0;
+	if (result != (int)ErrorCodes.Success) Console.WriteLine($"failed: {(ErrorCodes)returnCode}");
+	return result == (int)ErrorCodes.Success;
 }
 
 byte[] callID = new byte[32];

@@ -18,7 +18,7 @@ namespace GalleRex.FA.PLC {
 		static Project Window(byte* callID, ref int returnCode) {
 			Project project = Find(callID);
 			returnCode = (int)(project == null ? ErrorCodes.ProjectIsNotOpened : project.Hidden ? ErrorCodes.NotAvailableInHideMode : ErrorCodes.Success);
-			return returnCode == 0 ? project : null;
+			return returnCode == (int)ErrorCodes.Success ? project : null;
 		}
 
 		static void WriteLabels(XElement owner) {
